@@ -1,0 +1,7 @@
+namespace melvoRix.Context
+{
+    public class TblMasterUserType
+    {
+        public int Id { get; set; }
+    }
+}
