@@ -54,7 +54,7 @@ namespace melvoRix.Tests
         /// The code in the newest mail to that address.
         /// </summary>
         public static string MailedCode(string email) =>
-            Regex.Match(Directory.GetFiles(Mailbox).OrderBy(f => f).Select(File.ReadAllText).Last(m => m.Contains("To: " + email)), @"otp is (\d+)").Groups[1].Value;
+            Regex.Match(Directory.GetFiles(Mailbox).OrderByDescending(f => f).Select(File.ReadAllText).First(m => m.Contains("To: " + email)), @"otp is (\d+)").Groups[1].Value;
 
         /// <summary>
         /// Runs a query on the program's own database.
