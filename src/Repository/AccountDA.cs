@@ -9,6 +9,7 @@ using System.Security.Claims;
 using System.Text;
 using System.Linq;
 using System.Security.Cryptography;
+using Microsoft.EntityFrameworkCore;
 
 namespace melvoRix.Repository
 {
@@ -79,6 +80,7 @@ namespace melvoRix.Repository
                 var user = _dbContext.tbl_user.Where(x => x.Email == obj.Email).FirstOrDefault();
                 if (user != null)
                 {
+                    _dbContext.tbl_auth_OTP.Where(x => x.Email == obj.Email && x.OTP == obj.Otp).ExecuteDelete();
                     var credential = new
                     {
                         userId = user.Id,
@@ -261,6 +263,7 @@ namespace melvoRix.Repository
                         }
                         user.PassWordHash = hash;
                         user.ModifiedDate = DateTime.Now;
+                        _dbContext.tbl_auth_OTP.RemoveRange(_dbContext.tbl_auth_OTP.Where(x => x.Email == email && x.OTP == otp));
                         _dbContext.SaveChanges();
                         return new ApiResponseBO
                         {

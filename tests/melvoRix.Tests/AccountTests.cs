@@ -28,7 +28,7 @@ namespace melvoRix.Tests
         }
 
         [Fact]
-        public async Task Login_mails_a_code_that_ValidateOtp_turns_into_the_token_that_login_user_routes_need()
+        public async Task Login_mails_a_code_that_ValidateOtp_turns_once_into_the_token_that_login_user_routes_need()
         {
             var user = new User { Email = Unique() + "@example.com", MobileNumber = Unique() };
             var id = (string)(await Register(user, 2))["data"]["id"];
@@ -36,6 +36,7 @@ namespace melvoRix.Tests
             var validated = await LogIn(user);
             Assert.Equal("ok", (string)validated["responseCode"]);
             Assert.Equal(id, (string)validated["data"]["userId"]);
+            Assert.Equal("error", (string)(await Call("api/Account/ValidateOtp", new { user.Email, Otp = MailedCode(user.Email) }))["responseCode"]);
             var missingProfile = new { Id = int.MaxValue };
             Assert.Equal(HttpStatusCode.OK, (await Send("api/Worker/AddUpdateWorkerProfile", missingProfile, user.Token)).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, (await Send("api/Worker/AddUpdateWorkerProfile", missingProfile)).StatusCode);
@@ -71,13 +72,15 @@ namespace melvoRix.Tests
         }
 
         [Fact]
-        public async Task ForgotPassword_mails_a_code_that_ValidateForgotPasswordOtp_takes_with_the_new_password()
+        public async Task ForgotPassword_mails_a_code_that_ValidateForgotPasswordOtp_takes_once_with_the_new_password()
         {
             var user = await NewUser();
             Assert.Equal("ok", (string)(await Call("api/Account/ForgotPassword?email=" + user.Email))["responseCode"]);
 
             var changed = await Call($"api/Account/ValidateForgotPasswordOtp?email={user.Email}&otp={MailedCode(user.Email)}&NewPassword=secret3");
             Assert.Equal("ok", (string)changed["responseCode"]);
+            var again = await Call($"api/Account/ValidateForgotPasswordOtp?email={user.Email}&otp={MailedCode(user.Email)}&NewPassword=secret4");
+            Assert.Equal("error", (string)again["responseCode"]);
             Assert.Equal("Unauthorized", (string)(await Call("api/Account/Login", new { user.Email, user.Password }))["responseCode"]);
             Assert.Equal("ok", (string)(await Call("api/Account/Login", new { user.Email, Password = "secret3" }))["responseCode"]);
         }
