@@ -264,6 +264,7 @@ namespace melvoRix.Repository
         {
             try
             {
+                using var transaction = _dbContext.Database.BeginTransaction();
                 var avilabilitylist = new List<TblWorkerAvailability>();
                 if (model.slots.Count > 0)
                 {
@@ -294,6 +295,7 @@ namespace melvoRix.Repository
                         _dbContext.tbl_worker_availability.AddRange(avilabilitylist);
                         _dbContext.SaveChanges();
                     }
+                    transaction.Commit();
                 }
                 
               

@@ -62,15 +62,17 @@ namespace melvoRix.Tests
         }
 
         [Fact]
-        public async Task AddUpdateWorkerAvailability_warns_without_slots_and_returns_the_error_envelope_for_a_slot_id_that_is_not_a_number()
+        public async Task AddUpdateWorkerAvailability_warns_without_slots_and_returns_the_error_envelope_for_a_slot_id_that_is_not_a_number_keeping_the_slots_it_had()
         {
             var worker = await NewUser();
             var none = await Call("api/Worker/AddUpdateWorkerAvailability", new { workerId = worker.Id, slots = new object[0] }, worker.Token);
             Assert.Equal(("warning", "Slot not found"), ((string)none["responseCode"], (string)none["message"]));
 
+            await Call("api/Worker/AddUpdateWorkerAvailability", new { workerId = worker.Id, slots = new[] { new { date = "2027-03-05", slotIds = "1" } } }, worker.Token);
             var bad = await Call("api/Worker/AddUpdateWorkerAvailability", new { workerId = worker.Id, slots = new[] { new { date = "2027-03-05", slotIds = "one" } } }, worker.Token);
             Assert.Equal("error", (string)bad["responseCode"]);
             Assert.Equal("System.FormatException", (string)bad["data"]["ClassName"]);
+            Assert.Single((await Call($"api/Worker/getWorkerAvailability?workerId={worker.Id}&month=3&year=2027"))["data"]);
         }
 
         [Fact]
