@@ -2,6 +2,7 @@ using Microsoft.Extensions.Configuration;
 using System;
 using System.Linq;
 using System.Security.Claims;
+using System.Security.Cryptography;
 using melvoRix.Context;
 using melvoRix.Interface;
 using melvoRix;
@@ -47,7 +48,6 @@ namespace melvoRix.Repository
                         rData.City = model.City;
                         rData.Comment = model.Comment;
                         rData.ContactDetails = model.ContactDetails;
-                        rData.CreatedBy = model.CreatedBy;
                         rData.FacilityName = model.FacilityName;
                         rData.Fax = model.Fax;
                         rData.State = model.State;
@@ -130,7 +130,7 @@ namespace melvoRix.Repository
                         registerModel.LastName = "";
                         registerModel.IsCreatedbyAdmin = true;
                         registerModel.MobileNumber = model.PhoneNo;
-                        registerModel.PassWord = "tempPass";
+                        registerModel.PassWord = Convert.ToBase64String(RandomNumberGenerator.GetBytes(16));
                         registerModel.UserTypeId = 3;
                         var userCreation = _accountDA.Register(registerModel, loginUser);
                         if (userCreation != null)
@@ -156,12 +156,12 @@ namespace melvoRix.Repository
                     rData.City = model.City;
                     rData.Comment = model.Comment;
                     rData.ContactDetails = model.ContactDetails;
-                    rData.CreatedBy = model.CreatedBy;
                     rData.FacilityName = model.FacilityName;
                     rData.Fax = model.Fax;
                     rData.State = model.State;
                     rData.ZipCode = model.ZipCode;
                     rData.PhoneNo = model.PhoneNo;
+                    rData.Email = model.Email;
                     if (model.AccountPayable_Obj != null)
                     {
                         rData.Account_Payable = model.AccountPayable_Obj.Account_Payable;

@@ -34,7 +34,7 @@ namespace melvoRix.Tests
         }
 
         [Fact]
-        public async Task A_customer_created_by_an_admin_gets_its_own_user()
+        public async Task A_customer_created_by_an_admin_gets_its_own_user_with_its_email_and_no_shared_password()
         {
             var admin = await NewUser(1);
             var email = Unique() + "@example.com";
@@ -43,7 +43,9 @@ namespace melvoRix.Tests
 
             var user = Db(db => db.tbl_user.Single(x => x.Email == email));
             Assert.Equal((true, Guid.Parse(admin.Id)), (user.IsCreatedByAdmin, user.CreatedBy));
-            Assert.Equal("Pine Care", (string)(await Call("api/Customer/getCustomerProfileByID?customerId=" + user.Id))["data"]["facilityName"]);
+            var profile = (await Call("api/Customer/getCustomerProfileByID?customerId=" + user.Id))["data"];
+            Assert.Equal(("Pine Care", email), ((string)profile["facilityName"], (string)profile["email"]));
+            Assert.Equal("Unauthorized", (string)(await Call("api/Account/Login", new { Email = email, Password = "tempPass" }))["responseCode"]);
         }
     }
 }
