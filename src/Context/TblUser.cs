@@ -17,7 +17,7 @@ namespace melvoRix.Context
         public bool? IsCreatedByAdmin { get; set; }
         public bool IsApproved { get; set; }
         public Guid CreatedBy { get; set; }
-        public DateTime CreatedDate { get; }
+        public DateTime CreatedDate { get; set; }
         public Guid? ModifiedBy { get; set; }
         public DateTime? ModifiedDate { get; set; }
     }

@@ -140,6 +140,7 @@ namespace melvoRix.Repository
                 MiddleName = model.MiddleName,
                 MobileNumber = model.MobileNumber,
                 CreatedBy = CreatedByUserId,
+                CreatedDate = DateTime.Now,
                 IsCreatedByAdmin = model.IsCreatedbyAdmin,
                 PassWordHash = hash
             };
