@@ -49,7 +49,7 @@ namespace melvoRix.Repository
             using (MD5 md5Hash = MD5.Create())
             {
                 // Verify the hashed password
-                string hashOfInput = GetMd5HashWithMySecurityAlgo(md5Hash, model.Password);
+                string hashOfInput = GetMd5Hash(md5Hash, model.Password);
                 StringComparer comparer = StringComparer.OrdinalIgnoreCase;
 
                 if (comparer.Compare(user.PassWordHash, hashOfInput) == 0)
@@ -127,7 +127,7 @@ namespace melvoRix.Repository
                 using (MD5 md5Hash = MD5.Create())
                 {
                     // Hash the password
-                    hash = GetMd5HashWithMySecurityAlgo(md5Hash, model.PassWord);
+                    hash = GetMd5Hash(md5Hash, model.PassWord);
                 }
             }
             var user = new TblUser
@@ -190,7 +190,7 @@ namespace melvoRix.Repository
             string hash = "";
             using (MD5 md5Hash = MD5.Create())
             {
-                string oldpasswordhash = GetMd5HashWithMySecurityAlgo(md5Hash, model.OldPassword);
+                string oldpasswordhash = GetMd5Hash(md5Hash, model.OldPassword);
                 // Compare the generated hash with the hashed password from the database
 
                 StringComparer comparer = StringComparer.OrdinalIgnoreCase;
@@ -199,7 +199,7 @@ namespace melvoRix.Repository
                 {
                     if (!string.IsNullOrEmpty(model.NewPassword))
                     {
-                        hash = GetMd5HashWithMySecurityAlgo(md5Hash, model.NewPassword);
+                        hash = GetMd5Hash(md5Hash, model.NewPassword);
                     }
                     user.PassWordHash = hash;
                     user.ModifiedBy = loginUser.Id;
@@ -260,7 +260,7 @@ namespace melvoRix.Repository
                         string hash = "";
                         if (!string.IsNullOrEmpty(NewPassword))
                         {
-                            hash = GetMd5HashWithMySecurityAlgo(md5Hash, NewPassword);
+                            hash = GetMd5Hash(md5Hash, NewPassword);
                         }
                         user.PassWordHash = hash;
                         user.ModifiedDate = DateTime.Now;
@@ -292,7 +292,7 @@ namespace melvoRix.Repository
             }
         }
 
-        public string GetMd5HashWithMySecurityAlgo(MD5 md5Hash, string input)
+        public string GetMd5Hash(MD5 md5Hash, string input)
         {
 
             // Convert the input string to a byte array and compute the hash.
