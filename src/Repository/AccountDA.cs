@@ -27,12 +27,7 @@ namespace melvoRix.Repository
 
         public TblUser? getUserByID(Guid Id)
         {
-            var user = _dbContext.tbl_user.Where(x => x.Id == Id).FirstOrDefault();
-            if (user != null)
-            {
-                return user;
-            }
-            return null;
+            return _dbContext.tbl_user.Where(x => x.Id == Id).FirstOrDefault();
         }
         public ApiResponseBO Login(LoginModel model)
         {
@@ -317,7 +312,7 @@ namespace melvoRix.Repository
         public string generateJwtToken(TblUser obj)
         {
             var tokenHandler = new JwtSecurityTokenHandler();
-            var key = Encoding.ASCII.GetBytes(_configuration["AppSettings:Secret"].ToString());
+            var key = Encoding.ASCII.GetBytes(_configuration["AppSettings:Secret"]);
             var tokenDescriptor = new SecurityTokenDescriptor
             {
                 Subject = new ClaimsIdentity(new[] {
@@ -325,8 +320,8 @@ namespace melvoRix.Repository
                         new Claim("fname", obj.FirstName),
                         new Claim("lname", obj.LastName),
                         new Claim("typeid", obj.UserTypeId.ToString()),
-                        new Claim("email", obj.Email.ToString()),
-                        new Claim("mobile",obj.MobileNumber.ToString())
+                        new Claim("email", obj.Email),
+                        new Claim("mobile",obj.MobileNumber)
 
                     }),
                 Expires = DateTime.UtcNow.AddDays(1), // token expiry time
@@ -340,12 +335,10 @@ namespace melvoRix.Repository
             string[] saAllowedCharacters ={"1", "2", "3", "4", "5", "6", "7", "8",
                                         "9", "0"};
             string sOTP = String.Empty;
-            string sTempChars = String.Empty;
 
             for (int i = 0; i < 4; i++)
             {
-                sTempChars = saAllowedCharacters[RandomNumberGenerator.GetInt32(0, saAllowedCharacters.Length)];
-                sOTP += sTempChars;
+                sOTP += saAllowedCharacters[RandomNumberGenerator.GetInt32(0, saAllowedCharacters.Length)];
             }
             var tblOtp = new TblAuthOTP();
             tblOtp.Email = obj.Email;
