@@ -129,11 +129,11 @@ namespace melvoRix.Repository
                     {
                         if (userobj != null)
                         {
-                            var existMobileNumber = _dbContext.tbl_user.Any(x => x.MobileNumber == model.MobileNumber && x.Id != model.UserId );
-                            if (existMobileNumber)
+                            var takenByOtherUser = _dbContext.tbl_user.Any(x => x.MobileNumber == model.MobileNumber && x.Id != model.UserId );
+                            if (takenByOtherUser)
                                 return new ApiResponseBO { ResponseCode = "warning", Message = "Mobile number already register with other user" };
-                             existMobileNumber = _dbContext.tbl_user.Any(x => x.Email == model.Email && x.Id != model.UserId);
-                            if (existMobileNumber)
+                             takenByOtherUser = _dbContext.tbl_user.Any(x => x.Email == model.Email && x.Id != model.UserId);
+                            if (takenByOtherUser)
                                 return new ApiResponseBO { ResponseCode = "warning", Message = "Email already register with other user" };
 
                             userobj.MobileNumber = model.MobileNumber;
